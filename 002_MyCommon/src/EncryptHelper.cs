@@ -20,7 +20,7 @@ namespace My.Common
 			byte[] bytHash = md5.ComputeHash(bytValue);
 			md5.Clear();
 			string strResult = "";
-			for (int i = 0; i < bytHash.Length - 1; i++)
+			for (int i = 0; i < bytHash.Length; i++)
 			{
 				strResult += bytHash[i].ToString("x").PadLeft(2, '0');
 			}
