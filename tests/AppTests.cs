@@ -48,11 +48,12 @@ namespace Tests
         }
 
         [Fact]
-        public void ScanQRCode_opens_the_regist_link_and_ignores_other_codes()
+        public void ScanQRCode_opens_the_regist_link_ignores_other_codes_and_cancels()
         {
             using var phone = new Phone();
             string link = Regist + "?userName=amy&&realName=Amy";
-            Assert.Equal(new[] { link }, phone.Close("hybrid:ScanQRCode", "http://elsewhere.example/", "hybrid:ScanQRCode", link));
+            Assert.Equal(new[] { link, "javascript:SetLabelText('扫码取消');" },
+                phone.Close("hybrid:ScanQRCode", "http://elsewhere.example/", "hybrid:ScanQRCode", link, "hybrid:ScanQRCode", ""));
         }
 
         [Fact]

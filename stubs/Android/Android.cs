@@ -264,5 +264,11 @@ namespace Android.Widget
     public class Button : View
     {
         public event EventHandler Click;
+
+        public bool PerformClick()
+        {
+            Click?.Invoke(this, EventArgs.Empty);
+            return Click != null;
+        }
     }
 }

@@ -1,11 +1,14 @@
 // Stand-in for ZXing.Net.Mobile's camera scanner: the camera is a device that can't run here. Scan reads the
-// code the camera sees as one line of standard input; an empty line is nothing scanned.
+// code the camera sees as one line of standard input; an empty line is nothing scanned: the user pressed the
+// cancel button of the scanning screen, which shows CustomOverlay when there is one.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Android.Views;
+using Android.Widget;
 
 namespace ZXing.Mobile
 {
@@ -30,7 +33,9 @@ namespace ZXing.Mobile
         public Task<Result> Scan(Context context, MobileBarcodeScanningOptions options)
         {
             string text = Console.ReadLine();
-            return Task.FromResult(string.IsNullOrEmpty(text) ? null : new Result(text, null, null, BarcodeFormat.QR_CODE));
+            if (!string.IsNullOrEmpty(text)) return Task.FromResult(new Result(text, null, null, BarcodeFormat.QR_CODE));
+            CustomOverlay?.All().OfType<Button>().FirstOrDefault()?.PerformClick();
+            return Task.FromResult<Result>(null);
         }
 
         public void Cancel() { }
