@@ -57,12 +57,13 @@ namespace Tests
         }
 
         [Fact]
-        public void Register_opens_the_account_page_and_a_taken_name_fails()
+        public void Register_opens_the_account_page_and_a_taken_name_or_no_password_fails()
         {
             string name = NewName();
             using var phone = new Phone(portal.Url);
             phone.Open(RegistLink(name), Account);
             Assert.Equal("javascript: Error('注册失败！请重试！');", phone.Open(RegistLink(name), "javascript:"));
+            Assert.Equal("javascript: Error('注册失败！请重试！');", phone.Open(RegistLink(NewName()).Replace("Password=pw", "Password="), "javascript:"));
         }
 
         [Fact]

@@ -40,6 +40,9 @@ namespace Android.App
         public static string AppDir => Path.GetDirectoryName(App.Location);
         public static Activity Front => Activity.Stack.LastOrDefault();
 
+        /// <summary>The page in front: the WebView of the activity in front.</summary>
+        public static WebView Page => Front.Content.All().OfType<WebView>().First();
+
         /// <summary>Starts the app's activity marked MainLauncher.</summary>
         public static void Start(Assembly app)
         {
@@ -55,7 +58,7 @@ namespace Android.App
     {
         internal static readonly List<Activity> Stack = new List<Activity>();
         bool resumed;
-        View content;
+        internal View Content;
 
         public Window Window { get; } = new Window();
         public Application Application => Application.Instance;
@@ -91,13 +94,10 @@ namespace Android.App
         }
 
         public bool RequestWindowFeature(WindowFeatures featureId) => true;
-        public void SetContentView(int layoutResID) => content = LayoutInflater.FromContext(this).Inflate(layoutResID, null);
-        public T FindViewById<T>(int id) where T : View => content.FindViewById<T>(id);
+        public void SetContentView(int layoutResID) => Content = LayoutInflater.FromContext(this).Inflate(layoutResID, null);
+        public T FindViewById<T>(int id) where T : View => Content.FindViewById<T>(id);
         public void StartActivity(Intent intent) => Start(intent.Component);
         public void Finish() => Stack.Remove(this);
-
-        /// <summary>The page in front: the activity's WebView.</summary>
-        public WebView WebView => content.All().OfType<WebView>().First();
     }
 }
 
@@ -130,15 +130,8 @@ namespace Android.Runtime
 
     public static class ResourceIdManager
     {
-        static bool done;
-
-        /// <summary>Runs the app's Resource.UpdateIdValues once, giving libraries their resource ids.</summary>
-        public static void UpdateIdValues()
-        {
-            if (done) return;
-            done = true;
-            Android.App.Host.Resources.GetMethod("UpdateIdValues")?.Invoke(null, null);
-        }
+        /// <summary>Would hand the app's resource ids to its libraries; no library of this stand-in reads them.</summary>
+        public static void UpdateIdValues() { }
     }
 }
 

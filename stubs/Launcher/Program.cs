@@ -15,6 +15,6 @@ while (Host.Front != null && (line = Console.ReadLine()) != null)
     }
     else if (line.Length > 0)
     {
-        Host.Front.WebView.Open(line);
+        Host.Page.Open(line);
     }
 }

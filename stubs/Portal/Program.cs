@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
 using System.Text.Json;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
@@ -22,6 +23,8 @@ var users = new List<Account>();
 var orders = new List<(string UserName, OrderInfo Order)>();
 var records = new List<(string UserName, RecordInfo Record)>();
 object gate = new object();
+// passwords arrive as MD5 hashes: an empty one is the hash of ""
+string emptyPassword = Convert.ToHexStringLower(MD5.HashData(Array.Empty<byte>()));
 
 UserInfo Find(string name) => users.FirstOrDefault(a => a.User.UserName == name)?.User;
 void Record(string userName, long typeID, string typeName, decimal points, string content) =>
@@ -37,7 +40,7 @@ app.MapPost("api/UserRegist", (RegistInfo r) =>
 {
     lock (gate)
     {
-        if (string.IsNullOrEmpty(r.UserName) || string.IsNullOrEmpty(r.Password) || Find(r.UserName) != null) return null;
+        if (string.IsNullOrEmpty(r.UserName) || string.IsNullOrEmpty(r.Password) || r.Password == emptyPassword || Find(r.UserName) != null) return null;
         var user = new UserInfo
         {
             UserID = users.Count + 1, UserName = r.UserName, RealName = r.RealName, Mobile = r.Mobile, RecomUserName = r.RecomUserName,
