@@ -14,7 +14,7 @@ namespace My.Business
 		/// <summary>
 		/// 门户地址：环境变量 PORTAL_URL，默认 http://portal.example/
 		/// </summary>
-		public static string PortalUrl
+		private static string PortalUrl
 		{
 			get { return (Environment.GetEnvironmentVariable("PORTAL_URL") ?? "http://portal.example/").TrimEnd('/') + "/api/"; }
 		}
