@@ -15,6 +15,9 @@ namespace Tests
 
         static string NewName() => "u" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
+        /// <summary>Text as the app escapes it inside a callback's quotes.</summary>
+        static string Js(string text) => text.Replace("\"", "\\\"").Replace("&", "\\u0026");
+
         static string RegistLink(string name, string recommender = "") =>
             "hybrid:UserRegist?userName=" + name + "&Password=pw&SafePassword=sp&RealName=R" + name + "&Mobile=138&RecomUserName=" + recommender +
             "&RecomRealName=&BankName=Bank&SubBankName=Sub&BankNo=62&Address=Home";
@@ -74,10 +77,14 @@ namespace Tests
         }
 
         [Fact]
-        public void Login_with_the_portal_down_is_a_system_error()
+        public void With_the_portal_down_jobs_fail_with_an_error_not_a_crash()
         {
             using var phone = new Phone("http://127.0.0.1:1/");
             Assert.Equal("javascript: Error('系统错误！请重试！');", phone.Open("hybrid:UserLogin?userName=a&password=b", "javascript:"));
+            foreach (var link in new[] { "hybrid:MyOrderGet", "hybrid:ProductGet", "hybrid:AboutGet" }) phone.Send(link);
+            Assert.Equal("javascript: Error('操作失败！')", phone.Open("hybrid:MyAccountUpdate?userName=a", "javascript:"));
+            Assert.Equal("javascript: Error('操作失败！')", phone.Open("hybrid:Recharge?UserName=a&Money=1", "javascript:"));
+            Assert.Equal("javascript: Error('操作失败！')", phone.Open("hybrid:MyCashOut?Money=40", "javascript:"));
         }
 
         [Fact]
@@ -85,7 +92,10 @@ namespace Tests
         {
             using var phone = LoggedIn(out string name);
             Assert.Equal("javascript: MyUserNameSet('" + name + "','R" + name + "');", phone.Open("hybrid:MyUserNameGet", "javascript:"));
-            Assert.Contains("\"UserName\":\"" + name + "\",\"RealName\":\"R" + name + "\",\"Mobile\":\"138\"", phone.Open("hybrid:MyInfoGet", "javascript: MyInfoSet('{"));
+            Assert.Contains(Js("\"UserName\":\"" + name + "\",\"RealName\":\"R" + name + "\",\"Mobile\":\"138\""), phone.Open("hybrid:MyInfoGet", "javascript: MyInfoSet('{"));
+            string quoted = NewName();
+            phone.Open(RegistLink(quoted).Replace("RealName=R", "RealName=O'"), Account);
+            Assert.Equal("javascript: MyUserNameSet('" + quoted + "','O\\u0027" + quoted + "');", phone.Open("hybrid:MyUserNameGet", "javascript:"));
         }
 
         [Fact]
@@ -96,14 +106,14 @@ namespace Tests
             Assert.Equal("javascript: Success('操作成功！')", phone.Open("hybrid:MyAccountUpdate?userName=" + name + update, "javascript:"));
             Assert.Equal("javascript: Error('操作失败！')", phone.Open("hybrid:MyAccountUpdate?userName=nobody" + update, "javascript:"));
             phone.Open("hybrid:UserLogin?userName=" + name + "&password=pw", Account);
-            Assert.Contains("\"RealName\":\"Neu\",\"Mobile\":\"139\"", phone.Open("hybrid:MyInfoGet", "javascript:"));
+            Assert.Contains(Js("\"RealName\":\"Neu\",\"Mobile\":\"139\""), phone.Open("hybrid:MyInfoGet", "javascript:"));
         }
 
         [Fact]
         public void MyQRCodeGet_makes_the_regist_link_naming_the_user()
         {
             using var phone = LoggedIn(out string name);
-            Assert.Equal("javascript: makeCode('" + Regist + "?userName=" + name + "&&realName=R" + name + "','" + name + "');",
+            Assert.Equal("javascript: makeCode('" + Regist + "?userName=" + name + Js("&&") + "realName=R" + name + "','" + name + "');",
                 phone.Open("hybrid:MyQRCodeGet", "javascript:"));
         }
 
@@ -119,14 +129,14 @@ namespace Tests
         public void AboutGet_gives_the_portals_text()
         {
             using var phone = LoggedIn(out string name);
-            Assert.Contains("\"About\":\"Oasis of Life sells tea and honey.\"", phone.Open("hybrid:AboutGet", "javascript: AboutSet("));
+            Assert.Contains(Js("\"About\":\"Oasis of Life sells tea and honey.\""), phone.Open("hybrid:AboutGet", "javascript: AboutSet("));
         }
 
         [Fact]
         public void Messages_and_a_post()
         {
             using var phone = LoggedIn(out _);
-            Assert.Contains("\"Title\":\"欢迎\"", phone.Open("hybrid:MessageGet", "javascript: MessageSet("));
+            Assert.Contains(Js("\"Title\":\"欢迎\""), phone.Open("hybrid:MessageGet", "javascript: MessageSet("));
             Assert.Equal("javascript: MyPostSet('新品','Wild honey is in the shop.');", phone.Open("hybrid:MyPostGet?MessageID=2", "javascript:"));
         }
 
@@ -134,8 +144,8 @@ namespace Tests
         public void Products_and_a_detail()
         {
             using var phone = LoggedIn(out string name);
-            Assert.Contains("\"Name\":\"绿洲茶\"", phone.Open("hybrid:ProductGet", "javascript: ProductSet("));
-            Assert.Equal("javascript: ProductDetailSet('{\"ProductID\":2,\"Name\":\"绿洲蜂蜜\",\"UnitPrice\":120.0,\"Content\":\"Wild honey, 500 g.\"}','" + name + "')",
+            Assert.Contains(Js("\"Name\":\"绿洲茶\""), phone.Open("hybrid:ProductGet", "javascript: ProductSet("));
+            Assert.Equal("javascript: ProductDetailSet('" + Js("{\"ProductID\":2,\"Name\":\"绿洲蜂蜜\",\"UnitPrice\":120.0,\"Content\":\"Wild honey, 500 g.\"}") + "','" + name + "')",
                 phone.Open("hybrid:ProductDetailGet?ProductNo=2", "javascript:"));
         }
 
@@ -145,9 +155,10 @@ namespace Tests
             using var phone = LoggedIn(out string name);
             Assert.Equal("javascript: Success('操作成功！')", phone.Open("hybrid:Recharge?UserName=" + name + "&Money=100", "javascript:"));
             Assert.Equal("javascript: Error('操作失败！')", phone.Open("hybrid:Recharge?UserName=nobody&Money=100", "javascript:"));
+            Assert.Equal("javascript: Error('操作失败！')", phone.Open("hybrid:Recharge?UserName=" + name + "&Money=", "javascript:"));
             phone.Open("hybrid:UserLogin?userName=" + name + "&password=pw", Account);
-            Assert.Contains("\"AllPoints\":100,", phone.Open("hybrid:MyInfoGet", "javascript:"));
-            Assert.Contains("\"TypeName\":\"充值\",\"StateID\":1,\"StateName\":\"完成\",\"Points\":100.0", phone.Open("hybrid:MyRecordGet", "javascript: MyRecordSet("));
+            Assert.Contains(Js("\"AllPoints\":100,"), phone.Open("hybrid:MyInfoGet", "javascript:"));
+            Assert.Contains(Js("\"TypeName\":\"充值\",\"StateID\":1,\"StateName\":\"完成\",\"Points\":100.0"), phone.Open("hybrid:MyRecordGet", "javascript: MyRecordSet("));
         }
 
         [Fact]
@@ -166,15 +177,15 @@ namespace Tests
             phone.Open("hybrid:Recharge?UserName=" + name + "&Money=100", "javascript:");
             phone.Open("hybrid:BuyProduct?ProductID=1&UnitPrice=30", "javascript:");
             string orders = phone.Open("hybrid:MyOrderGet", "javascript: OrderSet(");
-            Assert.EndsWith("\"StateName\":\"已下单\",\"TypeID\":1,\"TypeName\":\"购买\",\"Money\":30.0,\"Address\":\"Home\"," +
-                orders.Substring(orders.IndexOf("\"CreateTime\"")).Split("}]")[0] + "}]|[]|[]|[]','" + name + "');", orders);
-            string orderNo = Regex.Match(orders, "\"OrderNo\":\"(\\w+)\"").Groups[1].Value;
-            Assert.StartsWith("javascript: OrderDetailSet('{\"OrderNo\":\"" + orderNo + "\",\"Name\":\"绿洲茶\"", phone.Open("hybrid:OrderDetailGet?OrderNo=" + orderNo, "javascript:"));
+            Assert.EndsWith(Js("\"StateName\":\"已下单\",\"TypeID\":1,\"TypeName\":\"购买\",\"Money\":30.0,\"Address\":\"Home\",") +
+                orders.Substring(orders.IndexOf(Js("\"CreateTime\""))).Split("}]")[0] + "}]|[]|[]|[]','" + name + "');", orders);
+            string orderNo = Regex.Match(orders, Regex.Escape(Js("\"OrderNo\":\"")) + "(\\w+)").Groups[1].Value;
+            Assert.StartsWith("javascript: OrderDetailSet('" + Js("{\"OrderNo\":\"" + orderNo + "\",\"Name\":\"绿洲茶\""), phone.Open("hybrid:OrderDetailGet?OrderNo=" + orderNo, "javascript:"));
 
             phone.Send("hybrid:OrderCancel?OrderNo=" + orderNo);
-            Assert.Contains("\"StateName\":\"已取消\"", phone.Open("hybrid:MyOrderGet", "javascript: OrderSet("));
+            Assert.Contains(Js("\"StateName\":\"已取消\""), phone.Open("hybrid:MyOrderGet", "javascript: OrderSet("));
             phone.Open("hybrid:UserLogin?userName=" + name + "&password=pw", Account);
-            Assert.Contains("\"AllPoints\":100,", phone.Open("hybrid:MyInfoGet", "javascript:"));
+            Assert.Contains(Js("\"AllPoints\":100,"), phone.Open("hybrid:MyInfoGet", "javascript:"));
         }
 
         [Fact]
@@ -186,7 +197,7 @@ namespace Tests
             Assert.Equal("javascript: Success('操作成功！')", phone.Open("hybrid:MyCashOut?Money=40", "javascript:"));
             phone.Open("hybrid:UserLogin?userName=" + name + "&password=pw", Account);
             string cashOuts = phone.Open("hybrid:MyCashOutGet", "javascript: MyCashOutSet(");
-            Assert.Contains("\"TypeName\":\"提现\",\"StateID\":1,\"StateName\":\"完成\",\"Points\":-40.0", cashOuts);
+            Assert.Contains(Js("\"TypeName\":\"提现\",\"StateID\":1,\"StateName\":\"完成\",\"Points\":-40.0"), cashOuts);
             Assert.DoesNotContain("充值", cashOuts);
         }
 
@@ -199,8 +210,8 @@ namespace Tests
             phone.Open(RegistLink(second, member), Account);
             phone.Open("hybrid:UserLogin?userName=" + leader + "&password=pw", Account);
             string team = phone.Open("hybrid:MyTeamGet", "javascript: MyTeamSet(");
-            Assert.Contains("\"Deep\":1,\"RecommendID\":", team);
-            Assert.Matches("\"Deep\":2,\"RecommendID\":\\d+,\"UserName\":\"" + second + "\"", team);
+            Assert.Contains(Js("\"Deep\":1,\"RecommendID\":"), team);
+            Assert.Matches(Regex.Escape(Js("\"Deep\":2,\"RecommendID\":")) + "\\d+" + Regex.Escape(Js(",\"UserName\":\"" + second + "\"")), team);
         }
     }
 }

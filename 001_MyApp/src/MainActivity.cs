@@ -149,6 +149,7 @@ namespace My.App
                                     timersTimer.Enabled = true;
 
                                     timersTimer.Interval = 60000;
+                                    timersTimer.Elapsed -= new System.Timers.ElapsedEventHandler(timersTimer_Elapsed);
                                     timersTimer.Elapsed +=new System.Timers.ElapsedEventHandler(timersTimer_Elapsed);
                                     timersTimer.Start();
 
@@ -182,14 +183,16 @@ namespace My.App
                         }
                         catch
                         {
+                            jsMethod = string.Format("Error('{0}');", "系统错误！请重试！");
+                            webView.LoadUrl("javascript: " + jsMethod);
                         }                        
                         break;
                     case "MyQRCodeGet":                        
-                        jsMethod = string.Format("makeCode('{0}','{1}');", "file:///android_asset/Account/Regist.html?userName=" + userInfo.UserName + "&&realName=" + userInfo.RealName,userInfo.UserName);
+                        jsMethod = string.Format("makeCode('{0}','{1}');", Js("file:///android_asset/Account/Regist.html?userName=" + userInfo.UserName + "&&realName=" + userInfo.RealName),Js(userInfo.UserName));
                         webView.LoadUrl("javascript: " + jsMethod);
                         break;
                     case "MyUserNameGet":
-                        jsMethod = string.Format("MyUserNameSet('{0}','{1}');", userInfo.UserName,userInfo.RealName);
+                        jsMethod = string.Format("MyUserNameSet('{0}','{1}');", Js(userInfo.UserName),Js(userInfo.RealName));
                         webView.LoadUrl("javascript: " + jsMethod);
                         break;
                     case "MyInfoGet":                        
@@ -198,29 +201,35 @@ namespace My.App
                             break;
                         }
                         var jsonStr = JsonHelper.EFToJson(userInfo);
-                        jsMethod = string.Format("MyInfoSet('{0}');", jsonStr);
+                        jsMethod = string.Format("MyInfoSet('{0}');", Js(jsonStr));
                         webView.LoadUrl("javascript: " + jsMethod);                      
                         break;
                     case "AboutGet":
                         if (aboutUsInfo == null)
                         {
-                            aboutUsInfo = GarbeNix.AboutUs(userInfo.UserName);
+                            try
+                            {
+                                aboutUsInfo = GarbeNix.AboutUs(userInfo.UserName);
+                            }
+                            catch
+                            {
+                            }
                         }
                         if (aboutUsInfo == null) { break; }
                         string jsonAboutStr = JsonHelper.EFToJson(aboutUsInfo);
-                        jsMethod = string.Format("AboutSet('{0}','{1}')", jsonAboutStr, userInfo.UserName);
+                        jsMethod = string.Format("AboutSet('{0}','{1}')", Js(jsonAboutStr), Js(userInfo.UserName));
                         webView.LoadUrl("javascript: " + jsMethod);
                         break;
                     case "MessageGet":                        
                         if (msgLs != null)
                         {
                             string jsonMsgStr = JsonHelper.EFToJson(msgLs);
-                            jsMethod = string.Format("MessageSet('{0}','{1}')", jsonMsgStr, userInfo.UserName);
+                            jsMethod = string.Format("MessageSet('{0}','{1}')", Js(jsonMsgStr), Js(userInfo.UserName));
                             webView.LoadUrl("javascript: " + jsMethod);
                         }
                         else
                         {
-                            jsMethod = string.Format("MyUserNameSet('{0}','{1}');", userInfo.UserName, userInfo.RealName);
+                            jsMethod = string.Format("MyUserNameSet('{0}','{1}');", Js(userInfo.UserName), Js(userInfo.RealName));
                             webView.LoadUrl("javascript: " + jsMethod);
                         }
                         break;
@@ -228,13 +237,19 @@ namespace My.App
                         if (msgLs == null) { break; }
                         string msgIDMy = ps.Get("MessageID");
                         MessageInfo msgMyInfo = msgLs.Find(c => c.MessageID == msgIDMy);
-                        jsMethod = string.Format("MyPostSet('{0}','{1}');",msgMyInfo.Title,msgMyInfo.Content);
+                        jsMethod = string.Format("MyPostSet('{0}','{1}');",Js(msgMyInfo.Title),Js(msgMyInfo.Content));
                         webView.LoadUrl("javascript: " + jsMethod);
                         break;
 
                     case "LogOut":
                         userInfo = new UserInfo { UserName = "未登陆", RealName = "未登陆" };
                         msgLs = null;
+                        orderLs = null;
+                        recordLs = null;
+                        cashOutLs = null;
+                        productLs = null;
+                        teamJson = "";
+                        timersTimer.Stop();
                         jsMethod = string.Format("Success('{0}');", "退出成功！");
                         webView.LoadUrl("javascript: " + jsMethod);
 
@@ -264,8 +279,15 @@ namespace My.App
                         break;
                     case "Recharge":
                         string RecUN = ps.Get("UserName");
-                        decimal RecMoney = decimal.Parse(ps.Get("Money"));
-                        bool RecReslut = GarbeNix.Recharge(userInfo.UserName, RecUN, RecMoney);
+                        bool RecReslut = false;
+                        try
+                        {
+                            decimal RecMoney = decimal.Parse(ps.Get("Money"));
+                            RecReslut = GarbeNix.Recharge(userInfo.UserName, RecUN, RecMoney);
+                        }
+                        catch
+                        {
+                        }
                         if (RecReslut)
                         {
                             jsMethod = string.Format("Success('{0}')", "操作成功！");
@@ -278,20 +300,28 @@ namespace My.App
                         break;
 
                     case "MyOrderGet":
-                        orderLs = GarbeNix.MyOrderGet(userInfo.UserName);
+                        try
+                        {
+                            orderLs = GarbeNix.MyOrderGet(userInfo.UserName);
+                        }
+                        catch
+                        {
+                        }
+                        if (orderLs == null) { break; }
                         var jsonOrderStr1 = JsonHelper.EFToJson(orderLs.FindAll(c => c.TypeID == 1));
                         var jsonOrderStr2 = JsonHelper.EFToJson(orderLs.FindAll(c => c.TypeID == 2));
                         var jsonOrderStr3 = JsonHelper.EFToJson(orderLs.FindAll(c => c.TypeID == 3));
                         var jsonOrderStr4 = JsonHelper.EFToJson(orderLs.FindAll(c => c.TypeID == 4));
                         string jsonAllOrderStr = jsonOrderStr1 + "|" + jsonOrderStr2 + "|" + jsonOrderStr3 + "|" + jsonOrderStr4;
-                        jsMethod = string.Format("OrderSet('{0}','{1}');", jsonAllOrderStr, userInfo.UserName);
+                        jsMethod = string.Format("OrderSet('{0}','{1}');", Js(jsonAllOrderStr), Js(userInfo.UserName));
                         webView.LoadUrl("javascript: " + jsMethod);
                         break;
                     case "OrderDetailGet":                       
+                        if (orderLs == null) { break; }
                         string myOrderNo = ps.Get("OrderNo");
                         OrderInfo myOrder = orderLs.Find(c => c.OrderNo == myOrderNo);
                         string jsonAllOrderDStr = JsonHelper.EFToJson(myOrder);
-                        jsMethod = string.Format("OrderDetailSet('{0}','{1}','{2}');", jsonAllOrderDStr, userInfo.UserName, userInfo.Address);
+                        jsMethod = string.Format("OrderDetailSet('{0}','{1}','{2}');", Js(jsonAllOrderDStr), Js(userInfo.UserName), Js(userInfo.Address));
                         webView.LoadUrl("javascript: " + jsMethod);                       
                         break;
                     case "MyCashOut":
@@ -301,6 +331,8 @@ namespace My.App
                         }
                         catch
                         {
+                            jsMethod = string.Format("Error('{0}')", "操作失败！");
+                            webView.LoadUrl("javascript: " + jsMethod);
                         }                        
                        
                         break;
@@ -308,44 +340,59 @@ namespace My.App
 
                         try
                         {
-                            GarbeNix.OrderCancel(userInfo.UserName, ps.Get("OrderNo"));
+                            actionBln = GarbeNix.OrderCancel(userInfo.UserName, ps.Get("OrderNo"));
                         }
                         catch
                         {
                         }                        
+                        jsMethod = actionBln ? string.Format("Success('{0}')", "操作成功！") : string.Format("Error('{0}')", "操作失败！");
+                        webView.LoadUrl("javascript: " + jsMethod);
                         break;
                     case "MyCashOutGet":
                         var jsonMyCOutStr = JsonHelper.EFToJson(cashOutLs);
-                        jsMethod = string.Format("MyCashOutSet('{0}','{1}');", jsonMyCOutStr, userInfo.UserName);
+                        jsMethod = string.Format("MyCashOutSet('{0}','{1}');", Js(jsonMyCOutStr), Js(userInfo.UserName));
                         webView.LoadUrl("javascript: " + jsMethod);
                         break;
                     case "MyRecordGet":
                          var jsonMyRecordStr = JsonHelper.EFToJson(recordLs);
-                        jsMethod = string.Format("MyRecordSet('{0}','{1}');", jsonMyRecordStr, userInfo.UserName);
+                        jsMethod = string.Format("MyRecordSet('{0}','{1}');", Js(jsonMyRecordStr), Js(userInfo.UserName));
                         webView.LoadUrl("javascript: " + jsMethod);
                         break;
                     case "MyTeamGet":                      
-                        jsMethod = string.Format("MyTeamSet('{0}','{1}')", teamJson, userInfo.UserName);
+                        jsMethod = string.Format("MyTeamSet('{0}','{1}')", Js(teamJson), Js(userInfo.UserName));
                         webView.LoadUrl("javascript: " + jsMethod);
                         break;
                     case "ProductGet":
                         if (productLs == null)
                         {
-                            productLs = GarbeNix.ProductGet(userInfo.UserName);
+                            try
+                            {
+                                productLs = GarbeNix.ProductGet(userInfo.UserName);
+                            }
+                            catch
+                            {
+                            }
                         }
                         if (productLs == null) { break; }
                         string jsonProductStr = JsonHelper.EFToJson(productLs);                        
-                        jsMethod = string.Format("ProductSet('{0}','{1}');", jsonProductStr, userInfo.UserName);
+                        jsMethod = string.Format("ProductSet('{0}','{1}');", Js(jsonProductStr), Js(userInfo.UserName));
                         webView.LoadUrl("javascript: " + jsMethod);
                         break;
                     case "ProductDetailGet":
-                        long productNO = long.Parse(ps.Get("ProductNo"));                        
+                        long productNO;
+                        if (productLs == null || !long.TryParse(ps.Get("ProductNo"), out productNO)) { break; }
                         var productJsonStr = JsonHelper.EFToJson(productLs.Find(c => c.ProductID == productNO));
-                        jsMethod = string.Format("ProductDetailSet('{0}','{1}')", productJsonStr, userInfo.UserName);
+                        jsMethod = string.Format("ProductDetailSet('{0}','{1}')", Js(productJsonStr), Js(userInfo.UserName));
                         webView.LoadUrl("javascript: " + jsMethod);
                         break;
                     case "MyAccountUpdate":
-                        actionBln = GarbeNix.MyAccountUpdate(ps.Get("userName"), ps.Get("RealName"), ps.Get("Mobile"), ps.Get("BankName"), ps.Get("SubBankName"), ps.Get("BankNo"), ps.Get("Address"));
+                        try
+                        {
+                            actionBln = GarbeNix.MyAccountUpdate(ps.Get("userName"), ps.Get("RealName"), ps.Get("Mobile"), ps.Get("BankName"), ps.Get("SubBankName"), ps.Get("BankNo"), ps.Get("Address"));
+                        }
+                        catch
+                        {
+                        }
                         if (actionBln)
                         {
                             jsMethod = string.Format("Success('{0}')", "操作成功！");
@@ -362,6 +409,14 @@ namespace My.App
                 return true;
             }
 
+            /// <summary>
+            /// 服务器或用户的文字放进脚本的字符串前先转义
+            /// </summary>
+            private static string Js(string value)
+            {
+                return HttpUtility.JavaScriptStringEncode(value);
+            }
+
             void timersTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
             {
             }
@@ -369,7 +424,14 @@ namespace My.App
             async void CashOut(decimal money)
             {
                 string jsMethod ="";
-                bool cUOutResult = await GarbeNix.CashOut(userInfo.UserName, money);
+                bool cUOutResult = false;
+                try
+                {
+                    cUOutResult = await GarbeNix.CashOut(userInfo.UserName, money);
+                }
+                catch
+                {
+                }
                 if (cUOutResult)
                 {
                     jsMethod = string.Format("Success('{0}')", "操作成功！");
