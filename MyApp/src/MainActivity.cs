@@ -278,17 +278,17 @@ namespace My.App
                         webView.LoadUrl("javascript: " + jsMethod);
                         break;
                     case "Recharge":
-                        string RecUN = ps.Get("UserName");
-                        bool RecReslut = false;
+                        string RecUserName = ps.Get("UserName");
+                        bool RecResult = false;
                         try
                         {
                             decimal RecMoney = decimal.Parse(ps.Get("Money"));
-                            RecReslut = GarbeNix.Recharge(userInfo.UserName, RecUN, RecMoney);
+                            RecResult = GarbeNix.Recharge(userInfo.UserName, RecUserName, RecMoney);
                         }
                         catch
                         {
                         }
-                        if (RecReslut)
+                        if (RecResult)
                         {
                             jsMethod = string.Format("Success('{0}')", "操作成功！");
                         }
@@ -424,15 +424,15 @@ namespace My.App
             async void CashOut(decimal money)
             {
                 string jsMethod ="";
-                bool cUOutResult = false;
+                bool cashOutResult = false;
                 try
                 {
-                    cUOutResult = await GarbeNix.CashOut(userInfo.UserName, money);
+                    cashOutResult = await GarbeNix.CashOut(userInfo.UserName, money);
                 }
                 catch
                 {
                 }
-                if (cUOutResult)
+                if (cashOutResult)
                 {
                     jsMethod = string.Format("Success('{0}')", "操作成功！");
                 }
