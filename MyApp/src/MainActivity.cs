@@ -188,7 +188,7 @@ namespace My.App
                         }                        
                         break;
                     case "MyQRCodeGet":                        
-                        jsMethod = string.Format("makeCode('{0}','{1}');", Js("file:///android_asset/Account/Regist.html?userName=" + userInfo.UserName + "&&realName=" + userInfo.RealName),Js(userInfo.UserName));
+                        jsMethod = string.Format("makeCode('{0}','{1}');", Js(RegistPageUrl + "?userName=" + userInfo.UserName + "&&realName=" + userInfo.RealName),Js(userInfo.UserName));
                         webView.LoadUrl("javascript: " + jsMethod);
                         break;
                     case "MyUserNameGet":
